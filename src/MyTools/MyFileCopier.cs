@@ -46,20 +46,20 @@ namespace MyTools
 					byte[] buffer = new byte[65536];
 					long copied = 0;
 					int n;
-					while((action == CopyFileCallbackAction.Continue || action == CopyFileCallbackAction.Quiet) && (n = from.Read(buffer, 0, buffer.Length)) > 0)
+					while((n = from.Read(buffer, 0, buffer.Length)) > 0)
 					{
 						to.Write(buffer, 0, n);
 						copied += n;
-						if(callback != null && action == CopyFileCallbackAction.Continue)
-						{
-							action = callback(source, destination, state, from.Length, copied);
-						}
+						if(callback == null) continue;
+						action = callback(source, destination, state, from.Length, copied);
+						if(action == CopyFileCallbackAction.Quiet) callback = null;
+						else if(action != CopyFileCallbackAction.Continue) break;
 					}
 				}
 				if(action == CopyFileCallbackAction.Cancel) destination.Delete();
 			}
 			catch{return false;}
-			return action == CopyFileCallbackAction.Continue || action == CopyFileCallbackAction.Quiet;
+			return action != CopyFileCallbackAction.Cancel && action != CopyFileCallbackAction.Stop;
 		}
 	}
 
