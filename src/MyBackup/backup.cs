@@ -53,9 +53,8 @@ namespace MyBackup
 		public bool bMitUnterverzeichnissen = false;
 		
 		/// <summary>
-		/// Full source paths of folders to skip, compared without regard to case; each entry must
-		/// begin with quelle_pfad, because the delete pass moves it onto ziel_pfad by cutting that
-		/// many characters.
+		/// Full paths of folders to skip, compared without regard to case; the delete pass moves each
+		/// entry that begins with quelle_pfad onto ziel_pfad, and keeps any other entry as it is.
 		/// </summary>
 		public string[] ignore = null;
 
@@ -81,7 +80,7 @@ namespace MyBackup
 
 			bool b = false;
 			// Without subfolders, only the top-level files are listed and dirs stays empty, so no
-			// target folder is created below.
+			// target folder is created below, and the delete pass lists no target folder either.
 			if(!bMitUnterverzeichnissen)
 			{
 				b = MyTools.AllFiles.GetFiles(quelle_pfad,files,ignore);
@@ -242,6 +241,11 @@ namespace MyBackup
 					// loop.
 					for(ii = 0; ii < ignore.Length; ii++)
 					{
+						if(!ignore[ii].StartsWith(quelle_pfad,System.StringComparison.OrdinalIgnoreCase))
+						{ // liegt nicht in der Quelle
+							ig[ii] = ignore[ii];
+							continue;
+						}
 						string s = ignore[ii].Substring(quelle_pfad.Length,(ignore[ii].Length - quelle_pfad.Length));
 						ig[ii] = ziel_pfad + s;
 					}
@@ -252,7 +256,7 @@ namespace MyBackup
 
 				if(!bMitUnterverzeichnissen)
 				{
-					b = MyTools.AllFiles.GetFilesDirs(ziel_pfad,ziel_files,ziel_dirs,ig);
+					b = MyTools.AllFiles.GetFiles(ziel_pfad,ziel_files,ig);
 				}
 				else
 				{

@@ -214,7 +214,7 @@ namespace MyTools
 
 		ulong MS()
 		{	// returns the number of milliseconds since the system started. 
-			return (ulong)Environment.TickCount;
+			return (ulong)(System.Diagnostics.Stopwatch.GetTimestamp() / (System.Diagnostics.Stopwatch.Frequency / 1000.0));
 		}
 
 		public void Start ()

@@ -36,7 +36,8 @@ namespace MyBackup.Tests
 			backup.bAllesKopieren = true;
 			backup.bMitUnterverzeichnissen = true;
 			backup.bZuvieleZielDateienUndVerzeichnisseLoeschen = true;
-			backup.ignore = new string[] { P("src/skip") };
+			// The second entry lies outside the source and must not keep dst/old from deletion.
+			backup.ignore = new string[] { P("src/skip"), P("xyz/old") };
 
 			backup.Make();
 
@@ -51,7 +52,7 @@ namespace MyBackup.Tests
 		}
 
 		[Fact]
-		public void NewerWithoutSubfoldersReplacesOnlyOlderTargets()
+		public void NewerWithoutSubfoldersReplacesOnlyOlderTargetsAndKeepsTargetFolders()
 		{
 			Write("src/old.txt", "new");
 			Write("src/keep.txt", "src");
@@ -59,15 +60,19 @@ namespace MyBackup.Tests
 			Write("src/sub/s.txt", "s");
 			File.SetLastWriteTime(Write("dst/old.txt", "old"), DateTime.Now.AddDays(-1));
 			File.SetLastWriteTime(Write("dst/keep.txt", "dst"), DateTime.Now.AddDays(1));
+			Write("dst/sub/t.txt", "t");
 			Backup backup = NewBackup();
 			backup.bNurNeuerKopieren = true;
+			backup.bZuvieleZielDateienUndVerzeichnisseLoeschen = true;
 
 			backup.Make();
 
 			Same(new[] { P("src/old.txt"), P("src/new.txt") }, backup.copied_files);
 			Assert.Equal("new", File.ReadAllText(P("dst/old.txt")));
 			Assert.Equal("dst", File.ReadAllText(P("dst/keep.txt")));
-			Assert.False(Directory.Exists(P("dst/sub")));
+			Assert.False(File.Exists(P("dst/sub/s.txt")));
+			Assert.True(File.Exists(P("dst/sub/t.txt")));
+			Assert.Empty(backup.dirs_del);
 			Assert.Empty(backup.not_copy);
 		}
 
