@@ -58,7 +58,7 @@ namespace MyTools
 		/// </summary>
 		public static long SecDiff (TimeSpan t1,TimeSpan t2) 
 		{	// Differenz in gesamt sec
-			return Convert.ToInt64((t2.Ticks-t1.Ticks)/10000000);
+			return (t2.Ticks-t1.Ticks)/TimeSpan.TicksPerSecond;
 		}
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace MyTools
 		/// </summary>
 		public static long MinDiff (TimeSpan t1,TimeSpan t2) 
 		{	// Differenz in gesamt min
-			return Convert.ToInt64((t2.Ticks-t1.Ticks)/600000000);
+			return (t2.Ticks-t1.Ticks)/TimeSpan.TicksPerMinute;
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace MyTools
 		/// </summary>
 		public static long HourDiff (TimeSpan t1,TimeSpan t2) 
 		{	// Differenz in gesamt hour
-			return Convert.ToInt64((t2.Ticks-t1.Ticks)/36000000000);
+			return (t2.Ticks-t1.Ticks)/TimeSpan.TicksPerHour;
 		}
 
 
@@ -122,7 +122,7 @@ namespace MyTools
 		public static DateTime DateTimeAddSEC(  DateTime source, long sec)
 		{
 			long inTicks; 
-			inTicks = 10000000 * sec;   // tick / sec  1000ms*1000*10
+			inTicks = TimeSpan.TicksPerSecond * sec;
 			DateTime e = source;
 			return e.AddTicks(inTicks);
 		}
