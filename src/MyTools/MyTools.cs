@@ -86,8 +86,7 @@ namespace MyTools
 		public static DateTime CombineDateAndTime (TimeSpan zeit, DateTime date)
 		{
 			DateTime d = new DateTime(date.Year,date.Month,date.Day);
-			DateTime e = d.AddTicks(zeit.Ticks);
-			return e;
+			return d.AddTicks(zeit.Ticks);
 		}
 
 		/// <summary>
@@ -121,10 +120,7 @@ namespace MyTools
 		/// </summary>
 		public static DateTime DateTimeAddSEC(  DateTime source, long sec)
 		{
-			long inTicks; 
-			inTicks = TimeSpan.TicksPerSecond * sec;
-			DateTime e = source;
-			return e.AddTicks(inTicks);
+			return source.AddTicks(TimeSpan.TicksPerSecond * sec);
 		}
 
 
@@ -136,9 +132,7 @@ namespace MyTools
 		public static void GetSpanAndTime(DateTime source,out TimeSpan zeit, out DateTime date)
 		{
 			date = new DateTime (source.Year,source.Month,source.Day,0,0,0);
-			long ticks1 = source.Ticks;
-			long ticks2 = date.Ticks;
-			zeit = new TimeSpan( ticks1-ticks2 );
+			zeit = new TimeSpan( source.Ticks-date.Ticks );
 		}
 
 
@@ -158,12 +152,8 @@ namespace MyTools
 
 		public static string HM_ToString (TimeSpan t1,TimeSpan t2) 
 		{	// wie oben nur ohne s
-			long zeit;
-			long h,m,s;
-			// Differenz in gesamt sec
-			zeit = SecDiff (t1,t2);
-			// in h, m, s
-			s = zeit % 60;   //sec
+			long h,m;
+			// in h, m
 			m = (MinDiff (t1,t2)) % 60;
 			h = HourDiff (t1,t2);
 			return (h.ToString("D2")+":"+m.ToString("D2"));
@@ -171,8 +161,7 @@ namespace MyTools
 
 		public static string HM_ToString (long sec) 
 		{	// wie oben nur ohne s
-			long s,m,h;
-			s = sec % 60;   //sec
+			long m,h;
 			m = (sec/60) % 60;
 			h = sec / 60 / 60;
 			return (h.ToString("D2")+":"+m.ToString("D2"));
@@ -243,8 +232,7 @@ namespace MyTools
 
 		public float GetSEC()
 		{
-			float time = ((float)(this.GetMSEC()) /1000.0f);
-			return time;
+			return this.GetMSEC() /1000.0f;
 		}
 
 		public ulong GetMSEC()
