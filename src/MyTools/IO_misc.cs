@@ -106,10 +106,9 @@ namespace MyTools
 			System.IO.FileInfo fi1 = new System.IO.FileInfo(f1);
 			System.IO.FileInfo fi2 = new System.IO.FileInfo(f2);
 
-			DateTime d1 = fi1.LastWriteTime;
 			// Only a strictly later source write time counts as newer, so equal tick values return
 			// false.
-			if(d1.Ticks <= fi2.LastWriteTime.Ticks) return false;
+			if(fi1.LastWriteTime.Ticks <= fi2.LastWriteTime.Ticks) return false;
 
 			return true;
 		}
