@@ -16,7 +16,7 @@ namespace MyBackup.Tests
 
 		protected string Write(string name, string text)
 		{
-			string path = Path.Combine(root, name);
+			string path = P(name);
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, text);
 			return path;
